@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class GameData : MonoBehaviour 
+{
+	public static string selectedLevel="SelectedLevel";
+}

@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class PlayerPrefManager : MonoBehaviour 
+{
+	public static string totalScore="TotalScore";
+	public static string levelsUnlocked="LevelsUnlocked";
+	public static string levels_Wa_Unlocked="Levels_Wa_Unlocked";
+	public static string levels_Wb_Unlocked="Levels_Wb_Unlocked";
+
+	public static int getIntVal(string key,int defaultVal){
+		return PlayerPrefs.GetInt (key, defaultVal);
+	}
+
+	public static void setIntVal(string key,int val){
+		PlayerPrefs.SetInt (key, val);
+	}
+}

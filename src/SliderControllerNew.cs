@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class SliderControllerNew : MonoBehaviour 
+{
+	public float maxLeft;
+	public bool isReady;
+	public GameObject Slider;
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class UpgradePage_BikeMaster : MonoBehaviour 
+{
+	public void Open()
+	{
+		gameObject.SetActive (true);
+	}
+}
