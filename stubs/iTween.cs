@@ -37,7 +37,7 @@ public class iTween : MonoBehaviour
 		var receiver = args["onupdatetarget"] as GameObject ?? target;
 		Launch(target, args, p => {
 			float value = from + (to - from) * p;
-			receiver.SendMessage((string)args["onupdate"], ints ? (int)MathF.Round(value) : value);
+			receiver.SendMessage((string)args["onupdate"], ints ? (object)(int)MathF.Round(value) : value);
 		});
 	}
 
