@@ -38,26 +38,29 @@ public static class Program
 		Application.Run(1 / 60f);
 	}
 
-	/// <summary>A scene object by its name, found even while hidden.</summary>
+	/// <summary>A scene object by its name, else by the text of its label (a level tile's number),
+	/// found even while hidden.</summary>
 	public static GameObject Find(string name)
 	{
-		var found = Object.FindObjectsOfType<GameObject>(true).FirstOrDefault(g => g.name == name);
+		var all = Object.FindObjectsOfType<GameObject>(true);
+		var found = all.FirstOrDefault(g => g.name == name) ?? all.FirstOrDefault(g => g.GetComponent<Text>()?.text == name);
 		if (found == null) Console.WriteLine("unknown object: " + name);
 		return found;
 	}
 
 	/// <summary>What a button's click does: calls that public method on the object's behaviours or on
-	/// the GameObject itself.</summary>
+	/// the GameObject itself, else on its parent's, as a click on a label reaches its button.</summary>
 	static void Click(string objectName, string method, string arg)
 	{
 		var go = Find(objectName);
 		if (go == null) return;
-		foreach (var target in go.GetComponents<MonoBehaviour>().Append<object>(go)) {
-			var m = target.GetType().GetMethods().FirstOrDefault(m => m.Name == method && m.GetParameters().Length == (arg == null ? 0 : 1));
-			if (m == null) continue;
-			m.Invoke(target, arg == null ? null : new[] { Convert.ChangeType(arg, m.GetParameters()[0].ParameterType) });
-			return;
-		}
+		for (var t = go.transform; t != null; t = t.parent)
+			foreach (var target in t.gameObject.GetComponents<MonoBehaviour>().Append<object>(t.gameObject)) {
+				var m = target.GetType().GetMethods().FirstOrDefault(m => m.Name == method && m.GetParameters().Length == (arg == null ? 0 : 1));
+				if (m == null) continue;
+				m.Invoke(target, arg == null ? null : new[] { Convert.ChangeType(arg, m.GetParameters()[0].ParameterType) });
+				return;
+			}
 		Console.WriteLine("unknown method: " + objectName + " " + method);
 	}
 

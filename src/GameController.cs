@@ -183,8 +183,8 @@ public class GameController : MonoBehaviour
 			
 			
 			
-			// Reward is read by the saved selected level, while levelFailed lowers the entry at
-			// LevelSelection_BikeMaster.SelectedLevel; these are separate indexes.
+			// The level tile saves the same level as LevelSelection_BikeMaster.SelectedLevel, so this
+			// is the entry that levelFailed lowers.
 			LvlScore =levelscores [PlayerPrefs.GetInt (GameData.selectedLevel)];
 			print ("LvlScore" + LvlScore);
 		
@@ -194,9 +194,8 @@ public class GameController : MonoBehaviour
 
 			//new wallet
 			PlayerPrefs.SetInt ("totalMoney",PlayerPrefs.GetInt ("totalMoney") + LvlScore);
-			// Adds the whole new money balance to totalScore, not just this level's reward.
-			PlayerPrefs.SetInt ("totalScore",PlayerPrefs.GetInt ("totalScore") + PlayerPrefs.GetInt ("totalMoney"));
-			print ("total money" + PlayerPrefs.GetInt ("TotalMoney"));
+			PlayerPrefs.SetInt ("totalScore",PlayerPrefs.GetInt ("totalScore") + LvlScore);
+			print ("total money" + PlayerPrefs.GetInt ("totalMoney"));
 
 			lvlCompleteScriptRef.Invoke("Open",1.5f);
 			UnlockNextLevel ();
@@ -237,15 +236,21 @@ public class GameController : MonoBehaviour
 		// Worlds other than 1 and 2 keep the shared levelsUnlocked value.
 		int levlvl= PlayerPrefManager.getIntVal (PlayerPrefManager.levelsUnlocked, 1);
 		if (SelectWorld_BM.selectedWorld == 1) {
+			levlvl = PlayerPrefManager.getIntVal (PlayerPrefManager.levels_Wa_Unlocked, 1);
 		}
 		else if (SelectWorld_BM.selectedWorld == 2) {
 			levlvl = PlayerPrefManager.getIntVal (PlayerPrefManager.levels_Wb_Unlocked, 1);
+		}
+		// Completing the highest unlocked level unlocks the next one.
+		if (LevelSelection_BikeMaster.SelectedLevel == levlvl) {
+			levlvl++;
 		}
 		Debug.Log ("lvl unlocked"+levlvl);
 
 		PlayerPrefManager.setIntVal(PlayerPrefManager.levelsUnlocked,levlvl);
 
 		if (SelectWorld_BM.selectedWorld == 1) {
+			PlayerPrefManager.setIntVal(PlayerPrefManager.levels_Wa_Unlocked,levlvl);
 		}
 		else if (SelectWorld_BM.selectedWorld == 2) {
 			PlayerPrefManager.setIntVal(PlayerPrefManager.levels_Wb_Unlocked,levlvl);

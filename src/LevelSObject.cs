@@ -18,6 +18,13 @@ public class LevelSObject : MonoBehaviour
 		UpdateSprite ();
 	}
 
+	// The tile's click picks its level, for level selection and for the level scene.
+	public void SelectLevel()
+	{
+		LevelSelection_BikeMaster.SelectedLevel = int.Parse (lvlNumber.text);
+		PlayerPrefs.SetInt (GameData.selectedLevel, LevelSelection_BikeMaster.SelectedLevel);
+	}
+
 	public void UpdateSprite()
 	{
 		lockIcon.SetActive (isLock == 1);

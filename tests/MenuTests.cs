@@ -40,4 +40,27 @@ public class MenuTests : SceneTest
 		Assert.All(tiles.Skip(1), t => Assert.False(t));
 		Assert.True(tiles[0]);
 	}
+
+	[Fact]
+	public void PickingAnOpenTileLetsOpenUpgradeGoOn()
+	{
+		PlayerPrefs.SetInt(PlayerPrefManager.levels_Wa_Unlocked, 2);
+		Do("click SelectWorld OpenLevelSelection 1", "click 5 SelectLevel", "click LevelSelection OpenUpgrade");
+		Assert.True(Find("LevelSelection").activeSelf);
+		Assert.False(Find("Upgrade").activeSelf);
+
+		Do("click 2 SelectLevel", "click LevelSelection OpenUpgrade");
+		Assert.Equal(2, PlayerPrefs.GetInt(GameData.selectedLevel));
+		Assert.False(Find("LevelSelection").activeSelf);
+		Assert.True(Find("Upgrade").activeSelf);
+	}
+
+	[Fact]
+	public void SliderDragStopsAtItsEnds()
+	{
+		Do("click SelectWorld OpenLevelSelection 1", "click Slider OnDrag -1000");
+		Assert.Equal(-70, Find("LevelButtons").transform.position.x);
+		Do("click Slider OnDrag 1000");
+		Assert.Equal(0, Find("LevelButtons").transform.position.x);
+	}
 }
