@@ -86,9 +86,9 @@ public static class Program
 	static T[] Blank<T>(int count) where T : Object, new() =>
 		Enumerable.Range(0, count).Select(i => new T { name = "blank" }).ToArray();
 
-	static Image Img(string name, GameObject parent, bool active = true)
+	static Image Img(string name, GameObject parent)
 	{
-		var image = Add<Image>(name, parent, active);
+		var image = Add<Image>(name, parent);
 		image.sprite = Blank<Sprite>(1)[0];
 		return image;
 	}
