@@ -66,6 +66,11 @@ public class Ingameexit : MonoBehaviour
 
 
 
+	void OnDisable()
+	{
+		BackNavController.backfunctionEvent -= checkBack;
+	}
+
 	// for quitting game .  
 
 
@@ -106,7 +111,7 @@ public class Ingameexit : MonoBehaviour
 	public  void UpdatePageStatus()
 	{
 		Debug.Log ("-- UpdatePageStatus " + BackNavController.pageNavigationStr);
-		// Adds another handler on every open; they are never removed here.
+		// Added on every open and removed again in OnDisable.
 		BackNavController.backfunctionEvent += checkBack;
 		// The name is appended to the navigation string only once, even when the popup opens many
 		// times.

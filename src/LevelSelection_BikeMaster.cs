@@ -30,16 +30,21 @@ public class LevelSelection_BikeMaster : MonoBehaviour
 	}
 	void OnEnable(){
 		print ("uuuuuuuuuuuuuuuuuuuuuuuuuuuuuuuuuuuuuu");
+		// A tween still running from the last open goes on to the resting place; a new one would
+		// end where the old one was cut off.
 		foreach(GameObject go in objectsType1)
 		{
+			if(iTween.Count (go) > 0) continue;
 			iTween.MoveFrom (go,iTween.Hash("y",go.transform.position.y + moveValue,"time",1));
 		}
 		foreach(GameObject go in objectsType2)
 		{
+			if(iTween.Count (go) > 0) continue;
 			iTween.MoveFrom (go,iTween.Hash("y",go.transform.position.y - moveValue,"time",1));
 		}
 		foreach(GameObject go in objectsType3)
 		{
+			if(iTween.Count (go) > 0) continue;
 			iTween.FadeFrom (go,iTween.Hash("a",0,"time",0.5f));
 		}
 

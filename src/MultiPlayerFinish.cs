@@ -44,11 +44,11 @@ public class MultiPlayerFinish : MonoBehaviour
 	{
 		// IsWinner must be set before activation; Open sets it first for this reason.
 		if (IsWinner) {
-			// Scales are set but never reset here, so both panels can end up enlarged after later
-			// opens.
 			Player.transform.parent.localScale = Vector3.one * 1.2f;
+			Opponent.transform.parent.localScale = Vector3.one;
 		} else {
 			Opponent.transform.parent.localScale = Vector3.one * 1.2f;
+			Player.transform.parent.localScale = Vector3.one;
 		}
 		
 		foreach (GameObject obj in objectsType1) 
@@ -91,6 +91,7 @@ public class MultiPlayerFinish : MonoBehaviour
 			PlayerText.text = "Winner";
 			OpponentText.text = "Lost";
 		} else {
+			Prize.SetActive(false);
 			PlayerText.text = "Lost";
 			OpponentText.text = "Winner";
 		}

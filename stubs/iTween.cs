@@ -67,6 +67,8 @@ public class iTween : MonoBehaviour
 		Launch(target, args, p => graphic.color.a = from + (to - from) * p);
 	}
 
+	public static int Count(GameObject target) => target.GetComponents<iTween>().Length;
+
 	/// <summary>Ends the object's tweens where they stand.</summary>
 	public static void Stop(GameObject target)
 	{
