@@ -319,11 +319,11 @@ public class GameController : MonoBehaviour
 	IEnumerator showLevelCompAnim(){
 		
 		// One burst 2 units below the finish, then three end effects half a second apart.
-		GameObject eff=(GameObject)Instantiate (GameEffectsControler.instance.particleSystems [0]);
+		GameObject eff=Instantiate (GameEffectsControler.instance.particleSystems [0]);
 		eff.transform.position=lcEffectsPos-new Vector3 (zpos [0], 2.0f, 0);
 		for(int i=0;i<3;i++){
 			
-			eff=(GameObject)Instantiate(GameEffectsControler.instance.EndParticleEffects[i]);
+			eff=Instantiate(GameEffectsControler.instance.EndParticleEffects[i]);
 			eff.transform.position=lcEffectsPos - new Vector3(zpos[i],-1.0f,0);
 			yield return new WaitForSeconds(0.5f);
 		}

@@ -115,7 +115,7 @@ public class Ingameexit : MonoBehaviour
 		BackNavController.backfunctionEvent += checkBack;
 		// The name is appended to the navigation string only once, even when the popup opens many
 		// times.
-		if (!BackNavController.pageNavigationStr.Contains ("" + name)) {
+		if (!BackNavController.pageNavigationStr.Contains (name)) {
 			BackNavController.pageNavigationStr += "_" + name;
 			BackNavController.Instance.Checklist (gameObject);
 			Debug.Log (" add this Name " + name);

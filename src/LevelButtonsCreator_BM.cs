@@ -64,7 +64,7 @@ public class LevelButtonsCreator_BM : MonoBehaviour {
 		
 
 		for (int i = 1; i < total; i++) {
-			GameObject go=(GameObject)Instantiate(tile);
+			GameObject go=Instantiate(tile);
 			go.transform.SetParent(transform);
 			Vector3 pos=go.transform.position;
 			pos.x+=i*spaceBetween;
