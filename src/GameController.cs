@@ -49,7 +49,7 @@ public class GameController : MonoBehaviour
 	/// <summary>
 	/// X offsets for the celebration effects; showLevelCompAnim reads only the first three entries.
 	/// </summary>
-	private float[] zpos=   new float[]{3.0f,1.5f,0,3.0f,1.5f,0};
+	private float[] xOffsets=   new float[]{3.0f,1.5f,0,3.0f,1.5f,0};
 
 
 	public string Gamestatus="Ingame";
@@ -234,26 +234,26 @@ public class GameController : MonoBehaviour
 
 	public void UnlockNextLevel(){
 		// Worlds other than 1 and 2 keep the shared levelsUnlocked value.
-		int levlvl= PlayerPrefManager.getIntVal (PlayerPrefManager.levelsUnlocked, 1);
+		int levelsUnlocked= PlayerPrefManager.getIntVal (PlayerPrefManager.levelsUnlocked, 1);
 		if (SelectWorld_BM.selectedWorld == 1) {
-			levlvl = PlayerPrefManager.getIntVal (PlayerPrefManager.levels_Wa_Unlocked, 1);
+			levelsUnlocked = PlayerPrefManager.getIntVal (PlayerPrefManager.levels_Wa_Unlocked, 1);
 		}
 		else if (SelectWorld_BM.selectedWorld == 2) {
-			levlvl = PlayerPrefManager.getIntVal (PlayerPrefManager.levels_Wb_Unlocked, 1);
+			levelsUnlocked = PlayerPrefManager.getIntVal (PlayerPrefManager.levels_Wb_Unlocked, 1);
 		}
 		// Completing the highest unlocked level unlocks the next one.
-		if (LevelSelection_BikeMaster.SelectedLevel == levlvl) {
-			levlvl++;
+		if (LevelSelection_BikeMaster.SelectedLevel == levelsUnlocked) {
+			levelsUnlocked++;
 		}
-		Debug.Log ("lvl unlocked"+levlvl);
+		Debug.Log ("lvl unlocked"+levelsUnlocked);
 
-		PlayerPrefManager.setIntVal(PlayerPrefManager.levelsUnlocked,levlvl);
+		PlayerPrefManager.setIntVal(PlayerPrefManager.levelsUnlocked,levelsUnlocked);
 
 		if (SelectWorld_BM.selectedWorld == 1) {
-			PlayerPrefManager.setIntVal(PlayerPrefManager.levels_Wa_Unlocked,levlvl);
+			PlayerPrefManager.setIntVal(PlayerPrefManager.levels_Wa_Unlocked,levelsUnlocked);
 		}
 		else if (SelectWorld_BM.selectedWorld == 2) {
-			PlayerPrefManager.setIntVal(PlayerPrefManager.levels_Wb_Unlocked,levlvl);
+			PlayerPrefManager.setIntVal(PlayerPrefManager.levels_Wb_Unlocked,levelsUnlocked);
 		}
 	}
 
@@ -263,31 +263,31 @@ public class GameController : MonoBehaviour
 
 	void DisplaySummary()
 	{
-		int aa1=Mathf.Abs(LvlScore);
+		int yourScore=Mathf.Abs(LvlScore);
 		// The second summary figure is random in 50..499, since Range on ints excludes the upper
 		// bound.
-		int aa2=UnityEngine.Random.Range(50,500);
-		int aa3=Mathf.Abs(PlayerPrefManager.getIntVal(PlayerPrefManager.totalScore,0));
+		int bonusScore=UnityEngine.Random.Range(50,500);
+		int totalScore=Mathf.Abs(PlayerPrefManager.getIntVal(PlayerPrefManager.totalScore,0));
 
 		// The three counters start at 0.5 s, 1.2 s and 2 s so they appear one after another.
-		iTween.ValueTo(this.gameObject, iTween.Hash("from", 0, "to",aa1, "time", 0.1f, "onupdatetarget",this.gameObject, "onupdate", "yourScoreTween1","easetype",iTween.EaseType.linear,"delay",0.5f));
+		iTween.ValueTo(this.gameObject, iTween.Hash("from", 0, "to",yourScore, "time", 0.1f, "onupdatetarget",this.gameObject, "onupdate", "yourScoreTween1","easetype",iTween.EaseType.linear,"delay",0.5f));
 
-		iTween.ValueTo(this.gameObject, iTween.Hash("from", 0, "to",aa2, "time", 0.1f, "onupdatetarget",this.gameObject, "onupdate", "yourScoreTween2","easetype",iTween.EaseType.linear,"delay",1.2f));
+		iTween.ValueTo(this.gameObject, iTween.Hash("from", 0, "to",bonusScore, "time", 0.1f, "onupdatetarget",this.gameObject, "onupdate", "yourScoreTween2","easetype",iTween.EaseType.linear,"delay",1.2f));
 
-			iTween.ValueTo(this.gameObject, iTween.Hash("from", 0, "to",aa3, "time", 0.1f, "onupdatetarget",this.gameObject, "onupdate", "yourScoreTween3","easetype",iTween.EaseType.linear,"delay",2f));
+			iTween.ValueTo(this.gameObject, iTween.Hash("from", 0, "to",totalScore, "time", 0.1f, "onupdatetarget",this.gameObject, "onupdate", "yourScoreTween3","easetype",iTween.EaseType.linear,"delay",2f));
 	}
 
-	void yourScoreTween1 (int aa2)
+	void yourScoreTween1 (int score)
 	{
-		summaryTxts[0].text=aa2.ToString();
+		summaryTxts[0].text=score.ToString();
 	}
-	void yourScoreTween2 (int aa2)
+	void yourScoreTween2 (int score)
 	{
-		summaryTxts[1].text=aa2.ToString();
+		summaryTxts[1].text=score.ToString();
 	}
-	void yourScoreTween3 (int aa2)
+	void yourScoreTween3 (int score)
 	{
-		summaryTxts[2].text=aa2.ToString();
+		summaryTxts[2].text=score.ToString();
 	}
 
 	void StopCamera(){
@@ -320,11 +320,11 @@ public class GameController : MonoBehaviour
 		
 		// One burst 2 units below the finish, then three end effects half a second apart.
 		GameObject eff=Instantiate (GameEffectsControler.instance.particleSystems [0]);
-		eff.transform.position=lcEffectsPos-new Vector3 (zpos [0], 2.0f, 0);
+		eff.transform.position=lcEffectsPos-new Vector3 (xOffsets [0], 2.0f, 0);
 		for(int i=0;i<3;i++){
 			
 			eff=Instantiate(GameEffectsControler.instance.EndParticleEffects[i]);
-			eff.transform.position=lcEffectsPos - new Vector3(zpos[i],-1.0f,0);
+			eff.transform.position=lcEffectsPos - new Vector3(xOffsets[i],-1.0f,0);
 			yield return new WaitForSeconds(0.5f);
 		}
 		

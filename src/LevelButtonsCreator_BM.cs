@@ -51,12 +51,12 @@ public class LevelButtonsCreator_BM : MonoBehaviour {
 
 	void CreateTiles(int total){
 		totalLvls = 1;
-		int levshowing = PlayerPrefManager.getIntVal (PlayerPrefManager.levelsUnlocked, totalLvls);
+		int levelsUnlocked = PlayerPrefManager.getIntVal (PlayerPrefManager.levelsUnlocked, totalLvls);
 		if (SelectWorld_BM.selectedWorld == 1) {
-			levshowing = PlayerPrefManager.getIntVal (PlayerPrefManager.levels_Wa_Unlocked, totalLvls);
+			levelsUnlocked = PlayerPrefManager.getIntVal (PlayerPrefManager.levels_Wa_Unlocked, totalLvls);
 		}
 		else if (SelectWorld_BM.selectedWorld == 2) {
-			levshowing = PlayerPrefManager.getIntVal (PlayerPrefManager.levels_Wb_Unlocked, totalLvls);
+			levelsUnlocked = PlayerPrefManager.getIntVal (PlayerPrefManager.levels_Wb_Unlocked, totalLvls);
 		}
 		// The template itself serves as level 1 and is always unlocked.
 		lvlButtons.Add(tile.GetComponent<LevelSObject>());
@@ -74,7 +74,7 @@ public class LevelButtonsCreator_BM : MonoBehaviour {
 
 
 			// Index i is level i+1, so it unlocks when i is less than the stored unlocked count.
-			if (i < levshowing) {
+			if (i < levelsUnlocked) {
 				go.GetComponent<LevelSObject> ().isLock = 0;
 			} else {
 				go.GetComponent<LevelSObject> ().isLock = 1;
@@ -85,7 +85,7 @@ public class LevelButtonsCreator_BM : MonoBehaviour {
 
 		sliderScriptRef.isReady = true;
 		// Scrolls so the highest unlocked level is shown. Example: 4 unlocked gives -15.
-		currentLevelDistance = -spaceBetween* (levshowing-1);  
+		currentLevelDistance = -spaceBetween* (levelsUnlocked-1);  
 		Vector3 xPos=sliderScriptRef.Slider.transform.position;
 		xPos.x=currentLevelDistance;
 		sliderScriptRef.Slider.transform.position=xPos;
