@@ -27,7 +27,7 @@ public class MultiPlayerFinish : MonoBehaviour
 	public static MultiPlayerFinish Instance = null;
 	public bool IsWinner =false;
 	public Button RematchButton;
-	private float val=1000f;
+	private float moveValue=1000f;
 	private Text prizeText;
 
 	void Awake()
@@ -56,7 +56,7 @@ public class MultiPlayerFinish : MonoBehaviour
 			// Stopping existing tweens first stops them from stacking when the screen reopens
 			// quickly.
 			iTween.Stop(obj);
-			iTween.MoveFrom (obj,iTween.Hash("y",obj.transform.position.y+val,"time",0.5f,"delay",0.5f));	
+			iTween.MoveFrom (obj,iTween.Hash("y",obj.transform.position.y+moveValue,"time",0.5f,"delay",0.5f));	
 		}
 		float delay = 0.2f;
 		foreach (GameObject obj in objectsType2) 

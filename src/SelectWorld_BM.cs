@@ -14,7 +14,7 @@ public class SelectWorld_BM : MonoBehaviour
 	public GameObject[] objectsType2;
 	public GameObject[] objectsType3;
 	public static SelectWorld_BM obj;
-	private float val = 1000f;
+	private float moveValue = 1000f;
 
 	void Start () 
 	{
@@ -31,7 +31,7 @@ public class SelectWorld_BM : MonoBehaviour
 		foreach (GameObject obj in objectsType1) 
 		{
 			iTween.Stop(obj);
-			iTween.MoveFrom (obj,iTween.Hash("y",obj.transform.position.y+val,"time",0.5f,"delay",0.2f));	
+			iTween.MoveFrom (obj,iTween.Hash("y",obj.transform.position.y+moveValue,"time",0.5f,"delay",0.2f));	
 		}
 		float delay = 0.2f;
 		foreach (GameObject obj in objectsType2) 
@@ -56,12 +56,12 @@ public class SelectWorld_BM : MonoBehaviour
 	public void Open(){
 		gameObject.SetActive (true);
 	}
-	public void OpenLevelSelection(int woldNumber){
+	public void OpenLevelSelection(int worldNumber){
 		Menu_BikeMaster.IsMultiPlayer = false;
 		Close ();
 		// Set before opening level selection, because its OnEnable reads selectedWorld for the
 		// title.
-		selectedWorld = woldNumber;
+		selectedWorld = worldNumber;
 		lvlSelection.Open ();
 	}
 
